@@ -110,6 +110,27 @@ public class Button2D : MonoBehaviour {
 			SoundManager.instance.PlayButtonActivatedSFX ();
 			EndMenuManager.instance.QuitPressed ();
 			break;
+		case "Continue":
+			GameEvents.CallLoadNextLevel (); 
+			SoundManager.instance.PlayRecenterSFX ();
+			break;
+		case "End Session":
+			GameEvents.CallEndSession (); 
+			SoundManager.instance.PlayRecenterSFX ();
+			break;
+		case "Start Over":
+		case "Begin Session":
+			GameEvents.CallGameStart (); 
+			SoundManager.instance.PlayRecenterSFX ();
+			break;
+		case "Another Level":
+			GameEvents.CallAnotherLevel (); 
+			SoundManager.instance.PlayRecenterSFX ();
+			break;
+		case "Reset Level":
+			GameEvents.CallResetLevel (); 
+			SoundManager.instance.PlayRecenterSFX ();
+			break;
 		default:
 			break;
 		}
