@@ -192,7 +192,7 @@ namespace UnityEngine
 
             MonoBehaviour[] starting;
             while ((starting = Behaviours().Where(b => b.onEnableCalled && !b.started).ToArray()).Length > 0)
-                foreach (var behaviour in starting)
+                foreach (var behaviour in starting.Where(b => b.onEnableCalled && !b.started))
                 {
                     behaviour.started = true;
                     Call(behaviour, "Start");

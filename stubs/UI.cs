@@ -73,12 +73,14 @@ namespace UnityEngine.UI
             set
             {
                 shown = value;
-                if (enabled) Engine.Say("text", value);
+                Show();
             }
         }
-        internal override void EnabledChanged()
+        internal override void EnabledChanged() => Show();
+
+        void Show()
         {
-            if (enabled) Engine.Say("text", shown);
+            if (enabled && shown != "" && gameObject.activeInHierarchy && Engine.Live(gameObject)) Engine.Say("text", shown);
         }
     }
 
