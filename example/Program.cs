@@ -119,6 +119,9 @@ public static class Program
         var player = new Player(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "constellation-meditation", "playerprefs.txt"));
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
-            Console.WriteLine("> " + player.Run(line));
+        {
+            try { Console.WriteLine("> " + player.Run(line)); }
+            catch (Exception e) when (e is FormatException || e is ArgumentException) { Console.WriteLine("> " + e.Message); }
+        }
     }
 }
