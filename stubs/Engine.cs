@@ -28,6 +28,7 @@ namespace UnityEngine
             Engine.roots.Clear();
             Engine.routines.Clear();
             Engine.invokes.Clear();
+            Engine.pressed.Clear();
             Engine.time = 0;
             Engine.frame = 0;
             PlayerPrefs.Open(playerPrefsFile);
