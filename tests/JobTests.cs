@@ -150,7 +150,8 @@ public class JobTests : GameTest
     public void ContinueLoadsTheNextLevelOnAnotherConstellation()
     {
         StartGame();
-        StartLevel();
+        GameEvents.CallGameStart();
+        player.Wait(14);
         GameObject first = ActivePattern;
         LinkEveryStar();
         player.Press("Continue");
