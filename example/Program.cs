@@ -1,6 +1,7 @@
 // The host's part: loads the scenes, runs the frame loop and plays the player's gaze, clicks and
 // keys from typed commands, one a line.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -43,7 +44,7 @@ public class Player
     public string Press(string tag)
     {
         Step();
-        Button button = Scenes.Buttons.FirstOrDefault(b => b != null && b.tag == tag && b.gameObject.activeInHierarchy);
+        Button button = OnScreen(Scenes.Buttons).FirstOrDefault(b => b.tag == tag);
         if (button == null) return "no " + tag + " button on screen";
         button.onClick.Invoke();
         Step();
@@ -54,7 +55,7 @@ public class Player
     public string Pick(string tag, int option)
     {
         Step();
-        Dropdown dropdown = Scenes.Dropdowns.FirstOrDefault(d => d != null && d.tag == tag && d.gameObject.activeInHierarchy);
+        Dropdown dropdown = OnScreen(Scenes.Dropdowns).FirstOrDefault(d => d.tag == tag);
         if (dropdown == null) return "no " + tag + " dropdown on screen";
         dropdown.value = option;
         Step();
@@ -85,14 +86,18 @@ public class Player
     public string Look()
     {
         Step();
-        string buttons = string.Join(", ", Scenes.Buttons.Where(b => b != null && b.gameObject.activeInHierarchy).Select(b => b.tag));
-        string dropdowns = string.Join(", ", Scenes.Dropdowns.Where(d => d != null && d.gameObject.activeInHierarchy).Select(d => d.tag + " = " + d.value));
-        string texts = string.Join(" | ", Scenes.Texts.Where(t => t != null && t.enabled && t.gameObject.activeInHierarchy && t.text != "").Select(t => t.text));
+        string buttons = string.Join(", ", OnScreen(Scenes.Buttons).Select(b => b.tag));
+        string dropdowns = string.Join(", ", OnScreen(Scenes.Dropdowns).Select(d => d.tag + " = " + d.value));
+        string texts = string.Join(" | ", OnScreen(Scenes.Texts).Where(t => t.enabled && t.text != "").Select(t => t.text));
         string look = "buttons: " + buttons + "\ndropdowns: " + dropdowns + "\ntexts: " + texts;
         if (LinkingDots.instance != null)
             look += "\nstars lit: " + StarsLit() + " of " + LinkingDots.instance.StaticDotArray.Length;
         return look;
     }
+
+    /// <summary>The UI of the running scene that is on screen.</summary>
+    public static IEnumerable<T> OnScreen<T>(IEnumerable<T> all) where T : Behaviour =>
+        all.Where(ui => ui != null && ui.gameObject.activeInHierarchy);
 
     public static int StarsLit() => LinkingDots.instance.StaticDotArray.Count(dot =>
         dot.GetComponent<Renderer>().enabled && dot.GetComponent<Renderer>().sharedMaterial.GetColor("_TintColor").Equals(Scenes.StarColor));

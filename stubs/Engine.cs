@@ -106,12 +106,9 @@ namespace UnityEngine
             foreach (var g in Tree(go).ToArray())
             {
                 g.destroyed = true;
-                foreach (var c in g.components)
-                {
-                    c.destroyed = true;
-                    (c as MonoBehaviour)?.Sync();
-                }
+                foreach (var c in g.components) c.destroyed = true;
             }
+            Sync(go);
             if (go.transform.parent is null) roots.Remove(go);
             else go.transform.parent.children.Remove(go.transform);
         }

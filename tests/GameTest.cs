@@ -47,8 +47,7 @@ public abstract class GameTest : IDisposable
 
     protected static string Scene => SceneManager.GetActiveScene().name;
 
-    protected static bool OnScreen(string tag) =>
-        Scenes.Buttons.Any(b => b != null && b.tag == tag && b.gameObject.activeInHierarchy);
+    protected static bool OnScreen(string tag) => Player.OnScreen(Scenes.Buttons).Any(b => b.tag == tag);
 
     protected static GameObject ActivePattern => ConsPatterns.instance.consPatternsList.Single(p => p.activeSelf);
 }
