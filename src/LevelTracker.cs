@@ -89,7 +89,7 @@ public class LevelTracker : MonoBehaviour
     void PickRandomConstellation()
     {        
         // Up to 100 tries for an unused pattern. On failure, e.g. after all 10 are used, the list
-        // is cleared and pattern 0 is used.
+        // is cleared and pattern 0 is used and recorded as used.
         for (int i = 0; i < 100; i ++)
         {
             if (PickRandomThenCheckIfAlreadyUsed())
@@ -104,6 +104,7 @@ public class LevelTracker : MonoBehaviour
         print("pick random limit reached");
         ClearRandomList();
         randomConstellation = 0;
+        PatternAlreadyUsedList.Add(randomConstellation);
     }
 
     bool PickRandomThenCheckIfAlreadyUsed()

@@ -16,8 +16,10 @@ public class RuleTests : GameTest
 
         GameEvents.CallAnotherLevel();
         Assert.Equal(0, tracker.randomConstellation);
-        Assert.Empty(tracker.PatternAlreadyUsedList);
+        Assert.Equal(new[] { 0 }, tracker.PatternAlreadyUsedList);
         Assert.Contains("pick random limit reached", output.ToString());
+        GameEvents.CallAnotherLevel();
+        Assert.NotEqual(0, tracker.randomConstellation);
 
         GameEvents.CallRestart();
         Assert.Empty(tracker.PatternAlreadyUsedList);
