@@ -121,7 +121,7 @@ public static class Program
     {
         bool quit = false;
         Application.quitting += () => quit = true;
-        var player = new Player(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "constellation-meditation", "playerprefs.txt"));
+        var player = new Player(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "constellation-meditation", "playerprefs.txt"));
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
         {
