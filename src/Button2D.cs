@@ -17,7 +17,6 @@ public class Button2D : MonoBehaviour {
 
 
 	Button ThisButton; 
-	static Dictionary<string, int> bl;
 
 
 
