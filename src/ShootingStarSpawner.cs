@@ -49,7 +49,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			cubeSpawnPos.z = parentLocation.z + Random.Range (0f, 100f); 
 			cubeSpawnPos = new Vector3 (cubeSpawnPos.x, cubeSpawnPos.y, cubeSpawnPos.z);
 			starAngle = Random.Range (60f, 80f);
-			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)) as GameObject; 
+			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newStar.transform.parent = transform;
 			return;
 		}
@@ -69,7 +69,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			}
 			cubeSpawnPos = new Vector3 (cubeSpawnPos.x, cubeSpawnPos.y, cubeSpawnPos.z);
 			starAngle = Random.Range (60f, 90f);
-			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)) as GameObject; 
+			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newStar.transform.parent = transform;
 		} else {
 
@@ -82,7 +82,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			}
 			cubeSpawnPos = new Vector3 (cubeSpawnPos.x, cubeSpawnPos.y, cubeSpawnPos.z);
 		starAngle = Random.Range (60f, 90f);
-			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)) as GameObject; 
+			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newStar.transform.parent = transform;
 		}
 
@@ -106,7 +106,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			asteroidSpawnPos.z = parentLocation.z + Random.Range (0f, 100f); 
 			cubeSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
 			starAngle = Random.Range (60f, 80f);
-			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)) as GameObject; 
+			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newAsteroid.transform.parent = transform;
 			return;
 		}
@@ -120,7 +120,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			}
 			cubeSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
 			starAngle = Random.Range (60f, 80f);
-			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)) as GameObject; 
+			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newAsteroid.transform.parent = transform;
 		} else {
 
@@ -133,7 +133,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			}
 			cubeSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
 			starAngle = Random.Range (60f, 80f);
-			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)) as GameObject; 
+			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newAsteroid.transform.parent = transform;
 		}
 	}
