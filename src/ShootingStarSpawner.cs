@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 public class ShootingStarSpawner : MonoBehaviour {
 
-	private Vector3 cubeSpawnPos;
+	private Vector3 starSpawnPos;
 	private Vector3 asteroidSpawnPos;
 
 	private Vector3 parentLocation;
@@ -44,45 +44,45 @@ public class ShootingStarSpawner : MonoBehaviour {
 		// The scene is read once in Start, so this check assumes the spawner does not survive a
 		// scene change.
 		if (currentScene.name == "00 Start Menu") {
-			cubeSpawnPos.x = parentLocation.x - 100f;
-			cubeSpawnPos.y = parentLocation.y + Random.Range (-50f, 50f);
-			cubeSpawnPos.z = parentLocation.z + Random.Range (0f, 100f); 
-			cubeSpawnPos = new Vector3 (cubeSpawnPos.x, cubeSpawnPos.y, cubeSpawnPos.z);
+			starSpawnPos.x = parentLocation.x - 100f;
+			starSpawnPos.y = parentLocation.y + Random.Range (-50f, 50f);
+			starSpawnPos.z = parentLocation.z + Random.Range (0f, 100f); 
+			starSpawnPos = new Vector3 (starSpawnPos.x, starSpawnPos.y, starSpawnPos.z);
 			starAngle = Random.Range (60f, 80f);
-			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
+			newStar = Instantiate (shootingStar, starSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newStar.transform.parent = transform;
 			return;
 		}
 
 		// Requires a ToggleViews instance in every non-start-menu scene that has this spawner.
 		if (ToggleViews.instance.isClose) {
-			cubeSpawnPos.x = Random.Range (-300f, -100f);
-			cubeSpawnPos.y = Random.Range (50f, 200f);
+			starSpawnPos.x = Random.Range (-300f, -100f);
+			starSpawnPos.y = Random.Range (50f, 200f);
 			// Alternating the counter between even and odd puts stars on either side of the view
 			// in turn.
 			if (spawnStarCounter % 2 == 0) {
-				cubeSpawnPos.z = Random.Range (20f, 80f); 
+				starSpawnPos.z = Random.Range (20f, 80f); 
 			} else {
 				// Random.Range accepts min greater than max, so this still yields a value between
 				// -140 and -80.
-				cubeSpawnPos.z = Random.Range (-80f, -140f); 
+				starSpawnPos.z = Random.Range (-80f, -140f); 
 			}
-			cubeSpawnPos = new Vector3 (cubeSpawnPos.x, cubeSpawnPos.y, cubeSpawnPos.z);
+			starSpawnPos = new Vector3 (starSpawnPos.x, starSpawnPos.y, starSpawnPos.z);
 			starAngle = Random.Range (60f, 90f);
-			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
+			newStar = Instantiate (shootingStar, starSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newStar.transform.parent = transform;
 		} else {
 
-			cubeSpawnPos.x = Random.Range (-300f, -100f);
-			cubeSpawnPos.y = Random.Range (50f, 200f);
+			starSpawnPos.x = Random.Range (-300f, -100f);
+			starSpawnPos.y = Random.Range (50f, 200f);
 			if (spawnStarCounter % 2 == 0) {
-				cubeSpawnPos.z = Random.Range (-10f, 50f); 
+				starSpawnPos.z = Random.Range (-10f, 50f); 
 			} else {
-				cubeSpawnPos.z = Random.Range (-110f, -170f); 
+				starSpawnPos.z = Random.Range (-110f, -170f); 
 			}
-			cubeSpawnPos = new Vector3 (cubeSpawnPos.x, cubeSpawnPos.y, cubeSpawnPos.z);
+			starSpawnPos = new Vector3 (starSpawnPos.x, starSpawnPos.y, starSpawnPos.z);
 		starAngle = Random.Range (60f, 90f);
-			newStar = Instantiate (shootingStar, cubeSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
+			newStar = Instantiate (shootingStar, starSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newStar.transform.parent = transform;
 		}
 
@@ -92,7 +92,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same layout as SpawnStars but farther out. cubeSpawnPos is overwritten here too, though the
+	/// Same layout as SpawnStars but farther out. starSpawnPos is overwritten here too, though the
 	/// asteroid is placed at asteroidSpawnPos.
 	/// </summary>
 	void SpawnAsteroids ()
@@ -104,7 +104,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			asteroidSpawnPos.x = parentLocation.x - 100f;
 			asteroidSpawnPos.y = parentLocation.y + Random.Range (-50f, 50f);
 			asteroidSpawnPos.z = parentLocation.z + Random.Range (0f, 100f); 
-			cubeSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
+			starSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
 			starAngle = Random.Range (60f, 80f);
 			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newAsteroid.transform.parent = transform;
@@ -118,7 +118,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			} else {
 				asteroidSpawnPos.z = Random.Range (-130f, -230f);
 			}
-			cubeSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
+			starSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
 			starAngle = Random.Range (60f, 80f);
 			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newAsteroid.transform.parent = transform;
@@ -131,7 +131,7 @@ public class ShootingStarSpawner : MonoBehaviour {
 			} else {
 				asteroidSpawnPos.z = Random.Range (-160f, -260f);
 			}
-			cubeSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
+			starSpawnPos = new Vector3 (asteroidSpawnPos.x, asteroidSpawnPos.y, asteroidSpawnPos.z);
 			starAngle = Random.Range (60f, 80f);
 			newAsteroid = Instantiate (asteroid, asteroidSpawnPos, Quaternion.Euler (0f, 0f, starAngle)); 
 			newAsteroid.transform.parent = transform;
